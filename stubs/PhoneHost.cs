@@ -151,7 +151,7 @@ namespace Stubs
             }
             else if (element is ListBox list)
             {
-                Screen.WriteLine(name);
+                Screen.WriteLine(name.TrimEnd());
                 int n = 0;
                 foreach (object row in list.ItemsSource ?? new object[0])
                 {

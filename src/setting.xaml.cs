@@ -57,20 +57,23 @@ namespace CNBus
             if (isChange)
             {
                 // The earlier PivotPage1 took its title from the old city, so the back stack is
-                // emptied and a new one is opened.
+                // emptied and a new one is opened in place of going back.
                 while (NavigationService.CanGoBack) { NavigationService.RemoveBackEntry(); }
                 NavigationService.Navigate(new Uri("/PivotPage1.xaml", UriKind.Relative));
+                e.Cancel = true;
                 base.OnBackKeyPress(e);
             }
         }
 
         protected override void OnNavigatedFrom(System.Windows.Navigation.NavigationEventArgs e)
         {
-            // Deferred so the back stack is changed only after this navigation has finished.
-            System.Windows.Deployment.Current.Dispatcher.BeginInvoke(() =>
-            {
-                NavigationService.RemoveBackEntry();
-            });
+            // After a change, the settings page leaves the back stack once the new main page is
+            // shown; deferred so the back stack is changed only after this navigation has finished.
+            if (isChange)
+                System.Windows.Deployment.Current.Dispatcher.BeginInvoke(() =>
+                {
+                    NavigationService.RemoveBackEntry();
+                });
             base.OnNavigatedFrom(e);
         }
     }

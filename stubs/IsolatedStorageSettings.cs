@@ -29,7 +29,6 @@ namespace System.IO.IsolatedStorage
 
         public object this[string key]
         {
-            get { return values[key]; }
             set { values[key] = value; }
         }
 

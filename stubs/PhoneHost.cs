@@ -36,7 +36,7 @@ namespace Stubs
                     if (line == null)
                         Launch(appType);
                     else
-                        Act(line.Split(' ', 3));
+                        Act(line);
                     if (closing)
                         return Close();
                     Deployment.Current.Dispatcher.Run();
@@ -75,21 +75,23 @@ namespace Stubs
         }
 
         // type NAME TEXT, tap NAME, pivot N, select NAME N, back.
-        static void Act(string[] action)
+        static void Act(string line)
         {
-            Screen.WriteLine("> " + string.Join(" ", action));
+            Screen.WriteLine("> " + line);
+            string[] action = line.Split(' ', 3).Concat(new[] { "", "" }).ToArray();
             PhoneApplicationPage page = Frame.Content;
-            object named = action.Length > 1 ? page.FindName(action[1]) : null;
+            object named = page.FindName(action[1]);
+            Pivot pivot = PivotOf(page);
             int n;
             if (action[0] == "type" && named is TextBox box)
-                box.Text = action.Length > 2 ? action[2] : "";
+                box.Text = action[2];
             else if (action[0] == "tap" && named is HubTile tile)
                 tile.OnTap();
             else if (action[0] == "tap" && named is ApplicationBarIconButton button)
                 button.OnClick();
-            else if (action[0] == "pivot" && PivotOf(page) != null && int.TryParse(action[1], out n) && n >= 0 && n < PivotOf(page).Children.Count)
-                PivotOf(page).SelectedIndex = n;
-            else if (action[0] == "select" && named is ListBox list && action.Length > 2 && int.TryParse(action[2], out n) && n >= 0 && list.ItemsSource != null && n < list.ItemsSource.Cast<object>().Count())
+            else if (action[0] == "pivot" && pivot != null && int.TryParse(action[1], out n) && n >= 0 && n < pivot.Children.Count)
+                pivot.SelectedIndex = n;
+            else if (action[0] == "select" && named is ListBox list && list.ItemsSource != null && int.TryParse(action[2], out n) && n >= 0 && n < list.ItemsSource.Cast<object>().Count())
                 list.SelectedItem = list.ItemsSource.Cast<object>().ElementAt(n);
             else if (action[0] == "back")
                 Back(page);

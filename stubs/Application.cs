@@ -26,9 +26,9 @@ namespace System.Windows
         }
 
         // Raises UnhandledException; true when a handler set Handled.
-        internal bool Raise(Exception exception)
+        internal bool Raise()
         {
-            ApplicationUnhandledExceptionEventArgs e = new ApplicationUnhandledExceptionEventArgs { ExceptionObject = exception };
+            ApplicationUnhandledExceptionEventArgs e = new ApplicationUnhandledExceptionEventArgs();
             if (UnhandledException != null)
                 UnhandledException(this, e);
             return e.Handled;
@@ -37,7 +37,6 @@ namespace System.Windows
 
     public class ApplicationUnhandledExceptionEventArgs : EventArgs
     {
-        public Exception ExceptionObject { get; set; }
         public bool Handled { get; set; }
     }
 

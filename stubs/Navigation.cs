@@ -35,14 +35,11 @@ namespace Microsoft.Phone.Controls
             {
                 page = (PhoneApplicationPage)XamlLoader.Create(Application.Current.GetType().Assembly, parts[0].TrimStart('/'));
             }
-            catch (Exception ex)
+            catch
             {
-                NavigationFailedEventArgs failed = new NavigationFailedEventArgs { Exception = ex };
                 if (NavigationFailed != null)
-                    NavigationFailed(this, failed);
-                if (!failed.Handled)
-                    throw;
-                return;
+                    NavigationFailed(this, new NavigationFailedEventArgs());
+                throw;
             }
             Dictionary<string, string> query = new Dictionary<string, string>();
             if (parts.Length > 1)
@@ -146,7 +143,5 @@ namespace System.Windows.Navigation
 
     public class NavigationFailedEventArgs : EventArgs
     {
-        public Exception Exception { get; internal set; }
-        public bool Handled { get; set; }
     }
 }

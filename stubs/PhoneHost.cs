@@ -43,7 +43,7 @@ namespace Stubs
                 }
                 catch (Exception ex)
                 {
-                    if (Application.Current == null || !Application.Current.Raise(ex))
+                    if (Application.Current == null || !Application.Current.Raise())
                     {
                         output.WriteLine("The app ended on an unhandled exception: " + ex);
                         return 1;

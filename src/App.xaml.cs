@@ -44,10 +44,10 @@ namespace CNBus
         }
 
         // 应用程序启动时(例如，从“开始”菜单启动)执行的代码
-        // 每当从其他程序激活此应用程序时，都不会调用此代码
+        // 每当从其他程序激活此应用程序时，手机都不会引发此事件
         private void Application_Launching(object sender, LaunchingEventArgs e)
         {
-            // Runs only on a fresh launch; the Activated handler reads nothing back.
+            // Runs on a fresh launch, and from Application_Activated after the app was tombstoned.
             IsolatedStorageSettings set = IsolatedStorageSettings.ApplicationSettings;// 应用程序的独立存储空间
 
             // 加载先前用户所在的城市
@@ -65,6 +65,8 @@ namespace CNBus
         // 首次启动应用程序时，不会调用此代码
         private void Application_Activated(object sender, ActivatedEventArgs e)
         {
+            // A tombstoned app comes back without the statics of myBus, so the city is read again.
+            Application_Launching(sender, null);
         }
 
         // 应用程序停用(发送到后台)执行的代码
